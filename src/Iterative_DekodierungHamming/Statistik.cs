@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 
 namespace Iterative_DekodierungHamming
 {
@@ -57,7 +59,25 @@ namespace Iterative_DekodierungHamming
 
         public void plotStatistiks()
         {
-           
+            double[,] stat = getStat();
+            int[] gewichte = Enumerable.Range(0, stat.GetLength(0)).Where(k => stat[k, 0] != -1).ToArray();
+            Form fenster = new Form { Text = "Statistik", Size = new Size(600, 400) };
+            fenster.Paint += (sender, e) =>
+            {
+                float breite = (float)fenster.ClientSize.Width / gewichte.Length;
+                float boden = fenster.ClientSize.Height - 20;
+                for (int b = 0; b < gewichte.Length; b++)
+                {
+                    double prozent = stat[gewichte[b], 0];
+                    float balken = (float)(prozent / 100 * (boden - 20));
+                    float x = b * breite + breite / 4;
+                    e.Graphics.FillRectangle(Brushes.SteelBlue, x, boden - balken, breite / 2, balken);
+                    e.Graphics.DrawString(prozent + " %", fenster.Font, Brushes.Black, x, boden - balken - 16);
+                    e.Graphics.DrawString(gewichte[b].ToString(), fenster.Font, Brushes.Black, x, boden + 3);
+                }
+            };
+            fenster.Resize += (sender, e) => fenster.Invalidate();
+            fenster.Show();
         }
         
     }
