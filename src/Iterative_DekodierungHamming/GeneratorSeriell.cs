@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-
 namespace Iterative_DekodierungHamming
 {
     public static class GeneratorSeriell

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 
 namespace Iterative_DekodierungHamming
 {
@@ -17,7 +16,6 @@ namespace Iterative_DekodierungHamming
         public MinSumDekodierung(double[] b,int anzahlIterationen)
         {
             _anzahlIterationen = anzahlIterationen;
-            _b = new double[b.Length];
             _b = b;
             u = new double[_b.Length];
             if (_b.Length == 41)

@@ -46,7 +46,7 @@ namespace Iterative_DekodierungHamming
             {
                 if (counterFehlergewicht[k] != 0)
                 {
-                    fehlerdekpro[k, 0] = ((((double)counterFehlergewichtDekodiert[k]) / ((double)counterFehlergewicht[k])) * ((double)100));
+                    fehlerdekpro[k, 0] = (double)counterFehlergewichtDekodiert[k] / counterFehlergewicht[k] * 100;
                     fehlerdekpro[k, 0] = Math.Round(fehlerdekpro[k, 0], 2);
                     fehlerdekpro[k, 1] = counterFehlergewichtDekodiert[k];
                     fehlerdekpro[k, 2] = counterFehlergewicht[k];

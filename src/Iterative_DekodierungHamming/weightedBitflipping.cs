@@ -1,12 +1,10 @@
 using System;
-using System.Linq;
 
 namespace Iterative_DekodierungHamming
 {
     class weightedBitflipping
     {
          private double[] codefolge;
-         private double[] orig;
          private double[] flipwert;
          private int[] hard;
          private int[] Syndrom;
@@ -38,7 +36,7 @@ namespace Iterative_DekodierungHamming
         }
         private void flip(int[,] K, int[,] N)
         {
-            int ii = Syndrom.Length - (12);
+            int ii = Syndrom.Length - 12;
             for (int j = 1; j < codefolge.Length; j++)
             {
                 flipwert[j] = 0;
@@ -74,8 +72,7 @@ namespace Iterative_DekodierungHamming
             double max = flipwert[1];
             for (int j = 1; j < codefolge.Length; j++)
             {
-                double wert = flipwert[j];
-                max = Math.Max(max, wert);
+                max = Math.Max(max, flipwert[j]);
             }
             for (int j = 1; j < codefolge.Length; j++)
             {
@@ -96,7 +93,7 @@ namespace Iterative_DekodierungHamming
         {
           weightedSyndrom=new double[Syndrom.Length];
           double summin1,summin2,x1,x2,x3,x4;
-          double ii=Syndrom.Length-1;
+          int ii=Syndrom.Length-1;
           for(int j=0;j<12;j++)
           {
               x1= Math.Abs(codefolge[K[j,0]]);
@@ -108,7 +105,7 @@ namespace Iterative_DekodierungHamming
               weightedSyndrom[j+1] = Math.Min(summin1, summin2);
           }
            
-          for (int j = 12; j < (ii); j++)
+          for (int j = 12; j < ii; j++)
           {
               x1 = Math.Abs(codefolge[N[j-12, 0]]);
               x2 = Math.Abs(codefolge[N[j-12, 1]]);
