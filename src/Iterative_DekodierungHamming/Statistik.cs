@@ -8,26 +8,26 @@ namespace Iterative_DekodierungHamming
     public class Statistik
     {
         private int[,] dekProFehler;
-        private int i;
+        private int anzahlEintraege;
         private int _anzahlWDH;
 
         public Statistik(int anzahlWDH)
         {
-            dekProFehler = new int[anzahlWDH, 2]; i = 0;
+            dekProFehler = new int[anzahlWDH, 2]; anzahlEintraege = 0;
             _anzahlWDH = anzahlWDH;
         }
 
         public void addToStatistik(int Fehlergewicht, int dekodierErfolg)
         {
-            dekProFehler[i, 0] = Fehlergewicht;
-            dekProFehler[i, 1] = dekodierErfolg;
-            i++;
+            dekProFehler[anzahlEintraege, 0] = Fehlergewicht;
+            dekProFehler[anzahlEintraege, 1] = dekodierErfolg;
+            anzahlEintraege++;
         }
         public double[,] getStat()
         {
 
             int maxGewicht = 0;
-            for (int k = 0; k < i; k++)
+            for (int k = 0; k < anzahlEintraege; k++)
             {
                 maxGewicht = Math.Max(dekProFehler[k, 0], maxGewicht);
             }

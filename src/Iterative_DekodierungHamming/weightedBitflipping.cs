@@ -93,7 +93,7 @@ namespace Iterative_DekodierungHamming
         {
           weightedSyndrom=new double[Syndrom.Length];
           double summin1,summin2,x1,x2,x3,x4;
-          int ii=Syndrom.Length-1;
+          int anzahlPruefungen=Syndrom.Length-1;
           for(int j=0;j<12;j++)
           {
               x1= Math.Abs(codefolge[K[j,0]]);
@@ -105,7 +105,7 @@ namespace Iterative_DekodierungHamming
               weightedSyndrom[j+1] = Math.Min(summin1, summin2);
           }
            
-          for (int j = 12; j < ii; j++)
+          for (int j = 12; j < anzahlPruefungen; j++)
           {
               x1 = Math.Abs(codefolge[N[j-12, 0]]);
               x2 = Math.Abs(codefolge[N[j-12, 1]]);
